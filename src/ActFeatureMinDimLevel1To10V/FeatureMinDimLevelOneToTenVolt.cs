@@ -1,0 +1,90 @@
+using System;
+using System.Data;
+using CommLayer;
+using CommLayerInterface;
+using NetworkLayout;
+using  Utility;
+
+internal class MeterCurveController : DimToOffSwitchFeature
+{
+    public MeterCurveController(ICommunicationManager commManager) : base(commManager)
+    {
+        var dtMinDimLevel1To10V = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
+        dtMinDimLevel1To10V.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, typeof(byte));
+
+        FeatureData.Add(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, dtMinDimLevel1To10V);
+    }
+
+    internal void ClearCurveData(NetworkNode node)
+    {
+        FeatureData[FeatureSet.MinDimLevelOneToTenVolt.CurveSelection].Clear();
+        QueueAction(() => RequestCurveSelection(node), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection,
+            ReadWriteStatus.SingleRead, node);
+    }
+
+    internal void ClearCurveDataFor(byte curveSelection, NetworkNode node)
+    {
+        FeatureData[FeatureSet.MinDimLevelOneToTenVolt.CurveSelection].Clear();
+        QueueAction(() => WriteCurveSelection(curveSelection, node), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection,
+            ReadWriteStatus.SingleWrite, node);
+    }
+
+
+    protected override void ReadEnabled(NetworkNode node)
+    {
+        ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.LightBallastMemoryAddress,
+            (byte)FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize, OnEnabledRead, node);
+    }
+
+
+    protected override void WriteEnabled(bool enabled, NetworkNode node)
+    {
+        UnlockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
+
+        LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
+
+        var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
+        tempMessage[0] = Conversion.ToByte(enabled);
+
+        WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.LightBallastMemoryAddress,
+            tempMessage, node);
+    }
+
+
+    protected void RequestCurveSelection(NetworkNode node)
+    {
+        ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.MinDimLevelOne2TenVoltMemoryAddress,
+            (byte)FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize, OnCurveSelectionRead, node);
+    }
+
+
+    protected void WriteCurveSelection(byte curveSelection, NetworkNode node)
+    {
+        UnlockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
+
+        LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
+
+        var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
+        tempMessage[0] = curveSelection;
+
+        WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.MinDimLevelOne2TenVoltMemoryAddress,
+            tempMessage, node);
+    }
+
+
+    protected override void OnEnabledRead(CommunicationMessage message)
+    {
+        AddEnabledRow(message.Data[0] == 1);
+    }
+
+    
+    protected void OnCurveSelectionRead(CommunicationMessage message)
+    {
+        AddCurveRow(message.Data[0]);
+    }
+
+    protected void AddCurveRow(byte curveSelection)
+    {
+        FeatureData[FeatureSet.MinDimLevelOneToTenVolt.CurveSelection].Rows.Add(new object[] {curveSelection});
+    }
+}
