@@ -27,7 +27,7 @@ internal class DimToOffSwitchFeature : DimLevelFeatureScript
         this.FeatureData[Utility.FeatureSet.MinDimLevelOneToTenVolt.Enabled].Clear();
         this.QueueAction(() => this.WriteEnabled(enabled, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.Enabled, ReadWriteStatus.Write, node);
     }
-    internal override void ApplyMinDimLevel(int minDimLevel, NetworkLayout.NetworkNode node)
+    internal override void SetMinDimLevel(int minDimLevel, NetworkLayout.NetworkNode node)
     {
         if (minDimLevel < ConstantTable.ek(2) || minDimLevel > ConstantTable.ek(6))
         {

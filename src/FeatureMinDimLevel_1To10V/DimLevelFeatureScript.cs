@@ -4,7 +4,7 @@ using FeatureGenerics.Scripts;
 using NetworkLayout;
 using System.Data;
 using Utility;
-using Utility.FeatureSet;
+using static Utility.FeatureSet;
 using Utility.Types;
 
 internal abstract class DimLevelFeatureScript : FeatureScript {
@@ -32,14 +32,14 @@ internal abstract class DimLevelFeatureScript : FeatureScript {
     /// <param name="node">The node associated with this minimum dimming level 1 to 10V script.</param>
     internal void RefreshNode(NetworkNode node) {
         FeatureData[MinDimLevelOneToTenVolt.MinDimLevel].Clear();
-        QueueAction(() => ReadPrimitive(node), MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Read, node);
+        QueueAction(() => ReadMinDimLevel(node), MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Read, node);
     }
 
     /// <summary>
     /// Reads the minimum dimming level 1 to 10V value currently programmed.
     /// </summary>
     /// <param name="node">The node associated with this minimum dimming level 1 to 10V script.</param>
-    protected abstract void ReadPrimitive(NetworkNode node);
+    protected abstract void ReadMinDimLevel(NetworkNode node);
 
     #endregion
 
@@ -66,7 +66,7 @@ internal abstract class DimLevelFeatureScript : FeatureScript {
     /// </summary>
     /// <param name="minDimLevel">The minimum dimming level 1 to 10V value.</param>
     /// <param name="node">The node this minimum dimming level 1 to 10V script is associated with.</param>
-    internal abstract void ProcessNode(int minDimLevel, NetworkNode node);
+    internal abstract void SetMinDimLevel(int minDimLevel, NetworkNode node);
 
     /// <summary>
     /// Performs the processing of the given minimum dimming level 1 to 10V value for the given device.

@@ -211,7 +211,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
    public override void WriteConfiguration()
    {
-      ExecuteReadWriteFunction(() => ((DimLevelFeatureScript)Script).ProcessNode(Data.LightLevel.Value, WriteNode), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
+      ExecuteReadWriteFunction(() => ((DimLevelFeatureScript)Script).SetMinDimLevel(Data.LightLevel.Value, WriteNode), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
 
       if (Data.HasCurveSelection)
       {

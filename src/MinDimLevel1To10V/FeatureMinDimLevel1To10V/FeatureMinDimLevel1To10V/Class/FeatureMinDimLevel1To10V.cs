@@ -5,7 +5,7 @@ using FeatureGenerics.DataHandler;
 
 namespace FeatureMinDimLevel1To10V
 {
-    public class FeatureMinDimLevel1To10V : FeatureGenerics.Interfaces.IFeaturePlugin
+    public class FeatureMinDimLevel1To10VPlugin : FeatureGenerics.Interfaces.IFeaturePlugin
     {
         public string FeatureId
         {
