@@ -15,14 +15,11 @@ namespace FeatureGenerics.DataHandler
         public FeatureData(string featureId, int? featureIdExtension, int featureVersion)
         {
             this.FeatureId = featureId;
-            this.FeatureIdExtension = featureIdExtension;
             this.FeatureVersion = featureVersion;
             this.ItemData = new Dictionary<string, FeatureItemData>();
         }
 
         public string FeatureId { get; }
-
-        public int? FeatureIdExtension { get; }
 
         public int FeatureVersion { get; set; }
 

@@ -16,13 +16,10 @@ namespace FeatureGenerics.ViewModel
     {
         protected Parameter(string key, string name)
         {
-            this.Key = key;
             this.Name = name;
         }
 
         public event EventHandler ValueChanged;
-
-        public string Key { get; }
 
         public string Name { get; }
 
