@@ -144,13 +144,14 @@ namespace FeatureGenerics.ViewModel
         }
 
         /// <summary>
-        /// Runs each parameter's own check, then the model's validator.
+        /// Clears each parameter's status, then runs the model's validator, which marks what is wrong.
         /// </summary>
         public void Validate()
         {
             foreach (Parameter parameter in this.Parameters.Values)
             {
-                parameter.Validate();
+                parameter.Status = ParameterStatus.Valid;
+                parameter.StatusMessage = null;
             }
 
             this.ValidateModelDelegate?.Invoke(this);

@@ -1,5 +1,6 @@
 // Stand-in for a lighting driver on the bus: it keeps each node's memory banks as bytes, answers a
-// read with what is stored, stores a write, and keeps the lock changes and command entries it gets.
+// read with what is stored, stores a write unless the bank is locked, and keeps the lock changes and
+// command entries it gets.
 using System;
 using System.Collections.Generic;
 using NetworkLayout;
@@ -9,6 +10,8 @@ namespace CommLayer
     public class SimulatedDriver : ICommunicationManager
     {
         private readonly Dictionary<(NetworkNode, ushort), byte[]> memoryBanks = new Dictionary<(NetworkNode, ushort), byte[]>();
+
+        private readonly HashSet<(NetworkNode, ushort)> lockedBanks = new HashSet<(NetworkNode, ushort)>();
 
         /// <summary>
         /// Each unlock (false) and lock (true) of a memory bank, in order.
@@ -40,16 +43,23 @@ namespace CommLayer
 
         public void WriteMemoryBank(NetworkNode node, ushort memoryBank, byte address, byte[] data)
         {
+            if (this.lockedBanks.Contains((node, memoryBank)))
+            {
+                return;
+            }
+
             Array.Copy(data, 0, this.MemoryBank(node, memoryBank), address, data.Length);
         }
 
         public void UnlockMemoryBank(NetworkNode node, ushort memoryBank)
         {
+            this.lockedBanks.Remove((node, memoryBank));
             this.LockChanges.Add((node, memoryBank, false));
         }
 
         public void LockMemoryBank(NetworkNode node, ushort memoryBank)
         {
+            this.lockedBanks.Add((node, memoryBank));
             this.LockChanges.Add((node, memoryBank, true));
         }
 

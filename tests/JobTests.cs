@@ -130,6 +130,10 @@ public class JobTests
         Assert.Equal(new object[] { (byte)3 }, data.ItemData[Items.CurveSelection].FeatureData.Rows[0].ItemArray);
         Assert.Equal(new object[] { true, model.AvailableFadeTimes[2], model.AvailableFadeTimes[4] }, data.ItemData[Items.DimToOffValues].FeatureData.Rows[0].ItemArray);
 
+        model.EnabledDimToOff.Value = false;
+        model.FadeOnTime.Value = 7;
+        Assert.Equal(new object[] { false, "Unknown fade time", model.AvailableFadeTimes[4] }, file.GetFeatureData(true).ItemData[Items.DimToOffValues].FeatureData.Rows[0].ItemArray);
+
         model.LightLevel.Value = 150;
         Assert.Empty(file.GetFeatureData(true).ItemData);
         Assert.Single(host.Errors);
@@ -144,6 +148,10 @@ public class JobTests
         FeatureData data = ((IFileDataHandler)host.Handler(first)).GetFeatureData(true);
         var loaded = (MinDimLevel1To10VViewModelData)((IFileDataHandler)host.Handler(host.Model(5, Host.Device()))).SetFeatureData(data, true, true);
         Assert.Equal((30, true, false), (loaded.LightLevel.Value, loaded.FeatureEnabled, loaded.EnabledDimToOff.Value));
+        Assert.Equal(new object[] { (byte)0 }, data.ItemData[Items.CurveSelection].FeatureData.Rows[0].ItemArray);
+
+        data = ((IFileDataHandler)host.Handler(host.Model(5, Host.Device(curves: false)))).GetFeatureData(true);
+        Assert.NotNull(((IFileDataHandler)host.Handler(host.Model(4, Host.Device()))).SetFeatureData(data, true, true));
 
         MinDimLevel1To10VViewModelData fifth = host.Model(5, Host.Device());
         fifth.LightLevel.Value = 20;

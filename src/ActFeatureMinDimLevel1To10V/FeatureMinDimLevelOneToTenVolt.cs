@@ -41,13 +41,13 @@ internal class MeterCurveController : DimToOffSwitchFeature
     {
         UnlockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
 
-        LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
-
         var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
         tempMessage[0] = Conversion.ToByte(enabled);
 
         WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.LightBallastMemoryAddress,
             tempMessage, node);
+
+        LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
     }
 
 
@@ -62,13 +62,13 @@ internal class MeterCurveController : DimToOffSwitchFeature
     {
         UnlockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
 
-        LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
-
         var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
         tempMessage[0] = curveSelection;
 
         WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.MinDimLevelOne2TenVoltMemoryAddress,
             tempMessage, node);
+
+        LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
     }
 
 

@@ -76,9 +76,8 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
          values.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(string));
          values.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(string));
 
-         Dictionary<byte, string> fadeTimeDefaults = MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults;
-         string fadeOnTime = fadeTimeDefaults[Data.FadeOnTime.Value];
-         string fadeOffTime = fadeTimeDefaults[Data.FadeOffTime.Value];
+         string fadeOnTime = Data.GetSelectedFadeOnTime();
+         string fadeOffTime = Data.GetSelectedFadeOffTime();
 
          values.Rows.Add(Data.EnabledDimToOff.Value, fadeOnTime, fadeOffTime);
 

@@ -102,7 +102,8 @@ internal class MinDimLevelConversion : FeatureGenerics.Interfaces.IFeatureConver
             }
         }
 
-        if (data.FeatureVersion == FEATURE_VERSION_5 && targetVersion < FEATURE_VERSION_5)
+        if (data.FeatureVersion == FEATURE_VERSION_5 && targetVersion < FEATURE_VERSION_5
+            && data.ItemData.ContainsKey(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection))
         {
             var curveData = data.ItemData[FeatureSet.MinDimLevelOneToTenVolt.CurveSelection];
             var curve = curveData.FeatureData.Rows[FIRST_ROW]
@@ -187,12 +188,10 @@ internal class MinDimLevelConversion : FeatureGenerics.Interfaces.IFeatureConver
     {
         data.FeatureVersion = FEATURE_VERSION_3;
 
-        if (data.ItemData.ContainsKey(FeatureSet.MinDimLevelOneToTenVolt.Enabled))
+        if (!data.ItemData.ContainsKey(FeatureSet.MinDimLevelOneToTenVolt.Enabled))
         {
-            return;
+            AddEnabledItem(data);
         }
-
-        AddEnabledItem(data);
 
         DataTable curveDataTable = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
         curveDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, typeof(byte));
