@@ -3,6 +3,7 @@
 // command entries it gets.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NetworkLayout;
 
 namespace CommLayer
@@ -10,8 +11,6 @@ namespace CommLayer
     public class SimulatedDriver : ICommunicationManager
     {
         private readonly Dictionary<(NetworkNode, ushort), byte[]> memoryBanks = new Dictionary<(NetworkNode, ushort), byte[]>();
-
-        private readonly HashSet<(NetworkNode, ushort)> lockedBanks = new HashSet<(NetworkNode, ushort)>();
 
         /// <summary>
         /// Each unlock (false) and lock (true) of a memory bank, in order.
@@ -43,7 +42,7 @@ namespace CommLayer
 
         public void WriteMemoryBank(NetworkNode node, ushort memoryBank, byte address, byte[] data)
         {
-            if (this.lockedBanks.Contains((node, memoryBank)))
+            if (this.LockChanges.LastOrDefault(change => change.Node == node && change.MemoryBank == memoryBank).Locked)
             {
                 return;
             }
@@ -53,13 +52,11 @@ namespace CommLayer
 
         public void UnlockMemoryBank(NetworkNode node, ushort memoryBank)
         {
-            this.lockedBanks.Remove((node, memoryBank));
             this.LockChanges.Add((node, memoryBank, false));
         }
 
         public void LockMemoryBank(NetworkNode node, ushort memoryBank)
         {
-            this.lockedBanks.Add((node, memoryBank));
             this.LockChanges.Add((node, memoryBank, true));
         }
 
