@@ -30,7 +30,7 @@ internal abstract class DimLevelFeatureScript : FeatureScript {
     /// Clears the stored value and reads the minimum dimming level 1 to 10V value currently programmed.
     /// </summary>
     /// <param name="node">The node associated with this minimum dimming level 1 to 10V script.</param>
-    internal void RefreshNode(NetworkNode node) {
+    internal void RequestMinDimLevelRead(NetworkNode node) {
         FeatureData[MinDimLevelOneToTenVolt.MinDimLevel].Clear();
         QueueAction(() => ReadMinDimLevel(node), MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Read, node);
     }
@@ -69,11 +69,11 @@ internal abstract class DimLevelFeatureScript : FeatureScript {
     internal abstract void SetMinDimLevel(int minDimLevel, NetworkNode node);
 
     /// <summary>
-    /// Performs the processing of the given minimum dimming level 1 to 10V value for the given device.
+    /// Writes the given minimum dimming level 1 to 10V value to the given device.
     /// </summary>
     /// <param name="minDimLevel">The minimum dimming level 1 to 10V value.</param>
     /// <param name="node">The node this minimum dimming level 1 to 10V script is associated with.</param>
-    protected abstract void ProcessNodeCore(int minDimLevel, NetworkNode node);
+    protected abstract void WriteMinDimLevel(int minDimLevel, NetworkNode node);
 
     #endregion
 }

@@ -3,7 +3,7 @@ using System.Data;
 using FeatureGenerics;
 using CommLayerInterface;
 
-internal class DimToOffTableFeature : MeterCurveController
+internal class DimToOffTableFeature : CurveSelectionFeature
 {
     public DimToOffTableFeature(CommLayer.ICommunicationManager commManager)
         : base(commManager)

@@ -24,11 +24,11 @@ namespace FeatureMinDimLevel1To10V
         {
             if (scriptId == FeatureMinDimLevel1To10V_ScriptIds.FeatureMinDimLevel1To10V_Write)
             {
-                return new DimToOffSwitchFeature(commManager);
+                return new NewFormatFeature(commManager);
             }
             else if (scriptId == FeatureMinDimLevel1To10V_ScriptIds.FeatureMinDimLevel1To10V_ReadNew)
             {
-                return new MeterCurveController(commManager);
+                return new CurveSelectionFeature(commManager);
             }
             else if (scriptId == FeatureMinDimLevel1To10V_ScriptIds.FeatureMinDimLevel1To10V_ReadNewWithDimToOff)
             {

@@ -189,10 +189,10 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
    {
       if (Data.HasCurveSelection)
       {
-         ExecuteReadWriteFunction(() => ((MeterCurveController)Script).ClearCurveData(ReadNode), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
+         ExecuteReadWriteFunction(() => ((CurveSelectionFeature)Script).RequestCurveSelectionRead(ReadNode), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
       }
 
-      ExecuteReadWriteFunction(() => ((DimLevelFeatureScript)Script).RefreshNode(ReadNode), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
+      ExecuteReadWriteFunction(() => ((DimLevelFeatureScript)Script).RequestMinDimLevelRead(ReadNode), FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel);
 
       if (Data.HasDimToOff)
       {
@@ -204,7 +204,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
    {
       if (Model.HasEnabled)
       {
-         ExecuteReadWriteFunction(() => ((DimToOffSwitchFeature)Script).RequestEnabledRead(ReadNode), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
+         ExecuteReadWriteFunction(() => ((NewFormatFeature)Script).RequestEnabledRead(ReadNode), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
       }
    }
 
@@ -214,7 +214,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
       if (Data.HasCurveSelection)
       {
-         ExecuteReadWriteFunction(() => ((MeterCurveController)Script).ClearCurveDataFor(Data.CurveSelection.Value, WriteNode), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
+         ExecuteReadWriteFunction(() => ((CurveSelectionFeature)Script).QueueCurveSelectionWrite(Data.CurveSelection.Value, WriteNode), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
       }
 
       if (Data.HasDimToOff)
@@ -232,7 +232,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
    {
       if (Data.HasEnabled)
       {
-         ExecuteReadWriteFunction(() => ((DimToOffSwitchFeature)Script).WriteEnabledState(Model.FeatureEnabled, WriteNode), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
+         ExecuteReadWriteFunction(() => ((NewFormatFeature)Script).WriteEnabledState(Model.FeatureEnabled, WriteNode), FeatureSet.MinDimLevelOneToTenVolt.Enabled);
       }
    }
 

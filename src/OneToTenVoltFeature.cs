@@ -24,20 +24,20 @@ internal class OneToTenVoltFeature : DimLevelFeatureScript
         }
         var minDimLevelData = (int)Math.Round(minDimLevel * ConstantTable.ip(0));
         this.FeatureData[Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel].Clear();
-        this.QueueAction(() => this.ProcessNodeCore(minDimLevelData, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
+        this.QueueAction(() => this.WriteMinDimLevel(minDimLevelData, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
     }
     protected override void ReadMinDimLevel(NetworkLayout.NetworkNode node)
     {
-        this.ReadMemoryBank((ushort)ConstantTable.ek(7), (byte)ConstantTable.ek(9), (byte)ConstantTable.ek(0), new Action<CommunicationMessage>(this.Callback), node);
+        this.ReadMemoryBank((ushort)ConstantTable.ek(7), (byte)ConstantTable.ek(9), (byte)ConstantTable.ek(0), new Action<CommunicationMessage>(this.OnMinDimLevelRead), node);
     }
-    protected override void ProcessNodeCore(int minDimLevel, NetworkLayout.NetworkNode node)
+    protected override void WriteMinDimLevel(int minDimLevel, NetworkLayout.NetworkNode node)
     {
         byte[] bytes = BitConverter.GetBytes(Convert.ToUInt16(minDimLevel));
         this.UnlockMemoryBank((ushort)ConstantTable.ek(7), node);
         this.WriteMemoryBank((ushort)ConstantTable.ek(7), (byte)ConstantTable.ek(9), bytes, node);
         this.LockMemoryBank((ushort)ConstantTable.ek(7), node);
     }
-    private void Callback(CommunicationMessage message)
+    private void OnMinDimLevelRead(CommunicationMessage message)
     {
         int minDimLevel = message.Data[ConstantTable.ek(2)];
         minDimLevel = (int)Math.Round(minDimLevel / ConstantTable.ip(0));

@@ -19,6 +19,6 @@ internal class OneToTenVoltLegacyFeature : OneToTenVoltFeature
 
         this.FeatureData[Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel].Clear();
 
-        this.QueueAction(() => this.ProcessNodeCore(minDimLevelData, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
+        this.QueueAction(() => this.WriteMinDimLevel(minDimLevelData, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
     }
 }

@@ -5,9 +5,9 @@ using CommLayerInterface;
 using NetworkLayout;
 using  Utility;
 
-internal class MeterCurveController : DimToOffSwitchFeature
+internal class CurveSelectionFeature : NewFormatFeature
 {
-    public MeterCurveController(ICommunicationManager commManager) : base(commManager)
+    public CurveSelectionFeature(ICommunicationManager commManager) : base(commManager)
     {
         var dtMinDimLevel1To10V = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection);
         dtMinDimLevel1To10V.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, typeof(byte));
@@ -15,14 +15,14 @@ internal class MeterCurveController : DimToOffSwitchFeature
         FeatureData.Add(FeatureSet.MinDimLevelOneToTenVolt.CurveSelection, dtMinDimLevel1To10V);
     }
 
-    internal void ClearCurveData(NetworkNode node)
+    internal void RequestCurveSelectionRead(NetworkNode node)
     {
         FeatureData[FeatureSet.MinDimLevelOneToTenVolt.CurveSelection].Clear();
-        QueueAction(() => RequestCurveSelection(node), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection,
+        QueueAction(() => ReadCurveSelection(node), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection,
             ReadWriteStatus.SingleRead, node);
     }
 
-    internal void ClearCurveDataFor(byte curveSelection, NetworkNode node)
+    internal void QueueCurveSelectionWrite(byte curveSelection, NetworkNode node)
     {
         FeatureData[FeatureSet.MinDimLevelOneToTenVolt.CurveSelection].Clear();
         QueueAction(() => WriteCurveSelection(curveSelection, node), FeatureSet.MinDimLevelOneToTenVolt.CurveSelection,
@@ -51,7 +51,7 @@ internal class MeterCurveController : DimToOffSwitchFeature
     }
 
 
-    protected void RequestCurveSelection(NetworkNode node)
+    protected void ReadCurveSelection(NetworkNode node)
     {
         ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.MinDimLevelOne2TenVoltMemoryAddress,
             (byte)FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize, OnCurveSelectionRead, node);

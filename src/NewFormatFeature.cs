@@ -5,9 +5,9 @@ using System.Linq;
 using FeatureGenerics;
 using CommLayerInterface;
 
-internal class DimToOffSwitchFeature : DimLevelFeatureScript
+internal class NewFormatFeature : DimLevelFeatureScript
 {
-    public DimToOffSwitchFeature(CommLayer.ICommunicationManager commManager)
+    public NewFormatFeature(CommLayer.ICommunicationManager commManager)
         : base(commManager)
     {
     }
@@ -34,13 +34,13 @@ internal class DimToOffSwitchFeature : DimLevelFeatureScript
             throw new ArgumentException(string.Format(FeatureGenericStrings.Script_FeatureValueNotWithinRange, ResourceStringLoader.LookupString(8279), ResourceStringLoader.LookupString(8266)));
         }
         this.FeatureData[Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel].Clear();
-        this.QueueAction(() => this.ProcessNodeCore(minDimLevel, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
+        this.QueueAction(() => this.WriteMinDimLevel(minDimLevel, node), Utility.FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel, ReadWriteStatus.Write, node);
     }
     protected override void ReadMinDimLevel(NetworkLayout.NetworkNode node)
     {
-        this.ReadMemoryBank((ushort)ConstantTable.ek(10), (byte)ConstantTable.ek(1), (byte)ConstantTable.ek(0), new Action<CommunicationMessage>(this.Callback), node);
+        this.ReadMemoryBank((ushort)ConstantTable.ek(10), (byte)ConstantTable.ek(1), (byte)ConstantTable.ek(0), new Action<CommunicationMessage>(this.OnMinDimLevelRead), node);
     }
-    protected override void ProcessNodeCore(int minDimLevel, NetworkLayout.NetworkNode node)
+    protected override void WriteMinDimLevel(int minDimLevel, NetworkLayout.NetworkNode node)
     {
         byte[] bytes = new byte[ConstantTable.ek(0)];
         bytes[ConstantTable.ek(2)] = (byte)minDimLevel;
@@ -77,7 +77,7 @@ internal class DimToOffSwitchFeature : DimLevelFeatureScript
         var bits = new BitArray(message.Data);
         this.AddEnabledRow(bits[ConstantTable.ek(3)]);
     }
-    private void Callback(CommunicationMessage message)
+    private void OnMinDimLevelRead(CommunicationMessage message)
     {
         int minDimLevel = message.Data[ConstantTable.ek(2)];
         this.AddMinDimLevelRow(minDimLevel);
