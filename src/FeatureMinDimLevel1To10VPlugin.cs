@@ -257,7 +257,7 @@ internal class MinDimLevelConversion : FeatureGenerics.Interfaces.IFeatureConver
         DataColumn columnFadeOnTime = dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(string));
         DataColumn columnFadeOffTime = dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(string));
 
-        dimOffDataTable.Rows.Add(false, FeatureMinDimLevel1To10V.Strings.LocalizedText14, FeatureMinDimLevel1To10V.Strings.LocalizedText11);
+        dimOffDataTable.Rows.Add(false, FeatureMinDimLevel1To10V.Strings.FadeTime0Seconds, FeatureMinDimLevel1To10V.Strings.FadeTime10Seconds);
 
         dimOffData.ItemName = FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues;
         dimOffData.FeatureData = dimOffDataTable;

@@ -223,7 +223,7 @@ namespace FeatureMinDimLevel1To10V
                 return this.AvailableCurves[this.CurveSelection.Value];
             }
 
-            return FeatureMinDimLevel1To10V.Strings.LocalizedText12;
+            return FeatureMinDimLevel1To10V.Strings.UnknownCurveName;
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace FeatureMinDimLevel1To10V
                 return this.AvailableFadeTimes[this.FadeOnTime.Value];
             }
 
-            return FeatureMinDimLevel1To10V.Strings.LocalizedText13;
+            return FeatureMinDimLevel1To10V.Strings.UnknownFadeTimeName;
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace FeatureMinDimLevel1To10V
                 return this.AvailableFadeTimes[this.FadeOffTime.Value];
             }
 
-            return FeatureMinDimLevel1To10V.Strings.LocalizedText13;
+            return FeatureMinDimLevel1To10V.Strings.UnknownFadeTimeName;
         }
 
         /// <summary>
@@ -305,20 +305,20 @@ namespace FeatureMinDimLevel1To10V
                 FeatureGenerics.ViewModel.Parameter>();
             parameters.Add(MinDimLevel1To10VViewModelData.ParameterKeys.LightLevelKey, new FeatureGenerics.ViewModel.Parameter<int>(
                 MinDimLevel1To10VViewModelData.ParameterKeys.LightLevelKey,
-                FeatureMinDimLevel1To10V.Strings.LocalizedText07) {Unit = FeatureGenerics.FeatureGenericStrings.
+                FeatureMinDimLevel1To10V.Strings.MinDimLevelName) {Unit = FeatureGenerics.FeatureGenericStrings.
                 ViewModel_Percentage});
             parameters.Add(MinDimLevel1To10VViewModelData.ParameterKeys.CurveSelectionKey, new FeatureGenerics.ViewModel.Parameter<byte>(
                 MinDimLevel1To10VViewModelData.ParameterKeys.CurveSelectionKey,
-                FeatureMinDimLevel1To10V.Strings.LocalizedText02));
+                FeatureMinDimLevel1To10V.Strings.CurveSelectionName));
             parameters.Add(MinDimLevel1To10VViewModelData.ParameterKeys.EnabledDimToOffKey, new FeatureGenerics.ViewModel.Parameter<bool>(
                 MinDimLevel1To10VViewModelData.ParameterKeys.EnabledDimToOffKey,
-                FeatureMinDimLevel1To10V.Strings.LocalizedText04));
+                FeatureMinDimLevel1To10V.Strings.DimToOffName));
             parameters.Add(MinDimLevel1To10VViewModelData.ParameterKeys.FadeOnTimeKey, new FeatureGenerics.ViewModel.Parameter<byte>(
                 MinDimLevel1To10VViewModelData.ParameterKeys.FadeOnTimeKey,
-                FeatureMinDimLevel1To10V.Strings.LocalizedText06));
+                FeatureMinDimLevel1To10V.Strings.FadeOnTimeName));
             parameters.Add(MinDimLevel1To10VViewModelData.ParameterKeys.FadeOffTimeKey, new FeatureGenerics.ViewModel.Parameter<byte>(
                 MinDimLevel1To10VViewModelData.ParameterKeys.FadeOffTimeKey,
-                FeatureMinDimLevel1To10V.Strings.LocalizedText05));
+                FeatureMinDimLevel1To10V.Strings.FadeOffTimeName));
             this.Parameters = parameters;
         }
 

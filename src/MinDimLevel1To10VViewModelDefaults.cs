@@ -35,11 +35,11 @@ namespace FeatureMinDimLevel1To10V
             get
             {
                 Dictionary<byte, string> dictionary1 = new Dictionary<byte, string>();
-                dictionary1[(byte)ConstantTable.ek(2)] = FeatureMinDimLevel1To10V.Strings.LocalizedText14;
-                dictionary1[(byte)ConstantTable.ek(0)] = FeatureMinDimLevel1To10V.Strings.LocalizedText01;
-                dictionary1[(byte)ConstantTable.ek(4)] = FeatureMinDimLevel1To10V.Strings.LocalizedText10;
-                dictionary1[(byte)ConstantTable.ek(5)] = FeatureMinDimLevel1To10V.Strings.LocalizedText09;
-                dictionary1[(byte)ConstantTable.ek(3)] = FeatureMinDimLevel1To10V.Strings.LocalizedText11;
+                dictionary1[(byte)ConstantTable.ek(2)] = FeatureMinDimLevel1To10V.Strings.FadeTime0Seconds;
+                dictionary1[(byte)ConstantTable.ek(0)] = FeatureMinDimLevel1To10V.Strings.FadeTime1Second;
+                dictionary1[(byte)ConstantTable.ek(4)] = FeatureMinDimLevel1To10V.Strings.FadeTime2Seconds;
+                dictionary1[(byte)ConstantTable.ek(5)] = FeatureMinDimLevel1To10V.Strings.FadeTime5Seconds;
+                dictionary1[(byte)ConstantTable.ek(3)] = FeatureMinDimLevel1To10V.Strings.FadeTime10Seconds;
                 return dictionary1;
             }
         }

@@ -59,7 +59,7 @@ internal static class MinDimLevelValidator
                 && model.CurveSelection.Value >= ConstantTable.ek(3)))
         {
             ((FeatureGenerics.ViewModel.Parameter)model.CurveSelection).Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
-            ((FeatureGenerics.ViewModel.Parameter)model.CurveSelection).StatusMessage = FeatureMinDimLevel1To10V.Strings.LocalizedText08;
+            ((FeatureGenerics.ViewModel.Parameter)model.CurveSelection).StatusMessage = FeatureMinDimLevel1To10V.Strings.CurveNotOfferedMessage;
         }
     }
 
@@ -74,13 +74,13 @@ internal static class MinDimLevelValidator
         if (!FeatureMinDimLevel1To10V.MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults.ContainsKey(model.FadeOnTime.Value))
         {
             ((FeatureGenerics.ViewModel.Parameter)model.FadeOnTime).Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
-            ((FeatureGenerics.ViewModel.Parameter)model.FadeOnTime).StatusMessage = FeatureMinDimLevel1To10V.Strings.LocalizedText03;
+            ((FeatureGenerics.ViewModel.Parameter)model.FadeOnTime).StatusMessage = FeatureMinDimLevel1To10V.Strings.FadeTimeNotAvailableMessage;
         }
 
         if (!FeatureMinDimLevel1To10V.MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults.ContainsKey(model.FadeOffTime.Value))
         {
             ((FeatureGenerics.ViewModel.Parameter)model.FadeOffTime).Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
-            ((FeatureGenerics.ViewModel.Parameter)model.FadeOffTime).StatusMessage = FeatureMinDimLevel1To10V.Strings.LocalizedText03;
+            ((FeatureGenerics.ViewModel.Parameter)model.FadeOffTime).StatusMessage = FeatureMinDimLevel1To10V.Strings.FadeTimeNotAvailableMessage;
         }
     }
 }

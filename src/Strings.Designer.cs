@@ -42,83 +42,83 @@ namespace FeatureMinDimLevel1To10V
             }
         }
 
-        internal static string LocalizedText01
+        internal static string FadeTime1Second
         {
             get
             {
-                return StringResourceManager.GetString("AttestedOnDate", resourceCulture);
+                return StringResourceManager.GetString("FadeTime1Second", resourceCulture);
             }
         }
         
-        internal static string LocalizedText02
+        internal static string CurveSelectionName
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsed", resourceCulture);
+                return StringResourceManager.GetString("CurveSelectionName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText03
+        internal static string FadeTimeNotAvailableMessage
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsedUnit1", resourceCulture);
+                return StringResourceManager.GetString("FadeTimeNotAvailableMessage", resourceCulture);
             }
         }
         
-        internal static string LocalizedText04
+        internal static string DimToOffName
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsedUnit2", resourceCulture);
+                return StringResourceManager.GetString("DimToOffName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText05
+        internal static string FadeOffTimeName
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsedUnit3", resourceCulture);
+                return StringResourceManager.GetString("FadeOffTimeName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText06
+        internal static string FadeOnTimeName
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsedUnit4", resourceCulture);
+                return StringResourceManager.GetString("FadeOnTimeName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText07
+        internal static string MinDimLevelName
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsedUnit5", resourceCulture);
+                return StringResourceManager.GetString("MinDimLevelName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText08
+        internal static string CurveNotOfferedMessage
         {
             get
             {
-                return StringResourceManager.GetString("SensorUsedUnit6", resourceCulture);
+                return StringResourceManager.GetString("CurveNotOfferedMessage", resourceCulture);
             }
         }
         
-        internal static string LocalizedText09
+        internal static string FadeTime5Seconds
         {
             get
             {
-                return StringResourceManager.GetString("ValueAccuracy", resourceCulture);
+                return StringResourceManager.GetString("FadeTime5Seconds", resourceCulture);
             }
         }
         
-        internal static string LocalizedText10
+        internal static string FadeTime2Seconds
         {
             get
             {
-                return StringResourceManager.GetString("ValueRange", resourceCulture);
+                return StringResourceManager.GetString("FadeTime2Seconds", resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                return StringResourceManager.GetString("LogarithmicCurveTypeDescription", resourceCulture);
+                return StringResourceManager.GetString("Linear8VCurveName", resourceCulture);
             }
         }
         
@@ -134,7 +134,7 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                return StringResourceManager.GetString("LogarithmicallyCurveTypeDescription", resourceCulture);
+                return StringResourceManager.GetString("LogCurveName", resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                return StringResourceManager.GetString("ReversedLinearCurveTypeDescription", resourceCulture);
+                return StringResourceManager.GetString("ReversedLinear9VCurveName", resourceCulture);
             }
         }
         
@@ -150,7 +150,7 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                return StringResourceManager.GetString("NonLogarithmicCurveTypeDescription", resourceCulture);
+                return StringResourceManager.GetString("Linear9VCurveName", resourceCulture);
             }
         }
         
@@ -158,39 +158,39 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                return StringResourceManager.GetString("ExponentialCurveTypeDescription", resourceCulture);
+                return StringResourceManager.GetString("CurvedCurveName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText11
+        internal static string FadeTime10Seconds
         {
             get
             {
-                return StringResourceManager.GetString("PeriodReadCycle", resourceCulture);
+                return StringResourceManager.GetString("FadeTime10Seconds", resourceCulture);
             }
         }
         
-        internal static string LocalizedText12
+        internal static string UnknownCurveName
         {
             get
             {
-                return StringResourceManager.GetString("PeriodAttestation", resourceCulture);
+                return StringResourceManager.GetString("UnknownCurveName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText13
+        internal static string UnknownFadeTimeName
         {
             get
             {
-                return StringResourceManager.GetString("PeriodInspection", resourceCulture);
+                return StringResourceManager.GetString("UnknownFadeTimeName", resourceCulture);
             }
         }
         
-        internal static string LocalizedText14
+        internal static string FadeTime0Seconds
         {
             get
             {
-                return StringResourceManager.GetString("HasIntegratedLightSource", resourceCulture);
+                return StringResourceManager.GetString("FadeTime0Seconds", resourceCulture);
             }
         }
         
@@ -198,7 +198,7 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                return StringResourceManager.GetString("UplightingCurveTypeDescription", resourceCulture);
+                return StringResourceManager.GetString("ReversedLinear5VCurveName", resourceCulture);
             }
         }
     }
