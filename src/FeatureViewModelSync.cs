@@ -26,11 +26,11 @@ namespace FeatureMinDimLevel1To10V
                     model.FeatureId));
             }
 
-            Validate(properties as IPropertiesMinDimLevel1To10V, specificModel);
+            ApplyDeviceProperties(properties as IPropertiesMinDimLevel1To10V, specificModel);
             UpdateSelectableCurves(properties as IPropertiesMinDimLevel1To10V, specificModel);
         }
 
-        private static void Validate(
+        private static void ApplyDeviceProperties(
             IPropertiesMinDimLevel1To10V properties,
             MinDimLevel1To10VViewModelData model)
         {
@@ -77,14 +77,14 @@ namespace FeatureMinDimLevel1To10V
             if (properties != null)
             {
                 //Collect selectable curve types
-                AddExponential(properties, selectableCurves, (byte)ConstantTable.ek(2));
-                AddLogarithmic(properties, selectableCurves, (byte)ConstantTable.ek(0));
-                AddLinear(properties, selectableCurves, (byte)ConstantTable.ek(4));
-                AddLogarithmically(properties, selectableCurves, (byte)ConstantTable.ek(5));
+                AddCurved(properties, selectableCurves, (byte)ConstantTable.ek(2));
+                AddLinear8V(properties, selectableCurves, (byte)ConstantTable.ek(0));
+                AddLinear9V(properties, selectableCurves, (byte)ConstantTable.ek(4));
+                AddLogarithmic(properties, selectableCurves, (byte)ConstantTable.ek(5));
                 if (model.FeatureVersion >= ConstantTable.ek(1))
                 {
-                    AddReversedLinear(properties, selectableCurves, (byte)ConstantTable.ek(3));
-                    AddReversedLinear0_5V(properties, selectableCurves, (byte)ConstantTable.ek(1));
+                    AddReversedLinear9V(properties, selectableCurves, (byte)ConstantTable.ek(3));
+                    AddReversedLinear5V(properties, selectableCurves, (byte)ConstantTable.ek(1));
                 }
             }
 
@@ -105,31 +105,31 @@ namespace FeatureMinDimLevel1To10V
             model.AvailableCurves = selectableCurves;
         }
 
-        private static void AddExponential(
+        private static void AddCurved(
             IPropertiesMinDimLevel1To10V properties,
             Dictionary<byte, string> curves,
             byte index)
         {
-            var exponentialSelectable = properties.MinDimLvl1To10VCurvedSelectable;
-            if (exponentialSelectable != null && exponentialSelectable.Value)
+            var curvedSelectable = properties.MinDimLvl1To10VCurvedSelectable;
+            if (curvedSelectable != null && curvedSelectable.Value)
             {
                 curves.Add(index, Strings.CurvedCurveName);
             }
         }
 
-        private static void AddLogarithmic(
+        private static void AddLinear8V(
             IPropertiesMinDimLevel1To10V properties,
             Dictionary<byte, string> curves,
             byte index)
         {
-            var logarithmicSelectable = properties.MinDimLvl1To8VLinearSelectable;
-            if (logarithmicSelectable != null && logarithmicSelectable.Value)
+            var linear8VSelectable = properties.MinDimLvl1To8VLinearSelectable;
+            if (linear8VSelectable != null && linear8VSelectable.Value)
             {
                 curves.Add(index, Strings.Linear8VCurveName);
             }
         }
 
-        private static void AddLinear(
+        private static void AddLinear9V(
             IPropertiesMinDimLevel1To10V properties,
             Dictionary<byte, string> curves,
             byte index)
@@ -141,19 +141,19 @@ namespace FeatureMinDimLevel1To10V
             }
         }
 
-        private static void AddLogarithmically(
+        private static void AddLogarithmic(
             IPropertiesMinDimLevel1To10V properties,
             Dictionary<byte, string> curves,
             byte index)
         {
-            var logarithmicallySelectable = properties.MinDimLvl1To8VLogSelectable;
-            if (logarithmicallySelectable != null && logarithmicallySelectable.Value)
+            var logarithmicSelectable = properties.MinDimLvl1To8VLogSelectable;
+            if (logarithmicSelectable != null && logarithmicSelectable.Value)
             {
                 curves.Add(index, Strings.LogCurveName);
             }
         }
 
-        private static void AddReversedLinear(
+        private static void AddReversedLinear9V(
             IPropertiesMinDimLevel1To10V properties,
             Dictionary<byte, string> curves,
             byte index)
@@ -165,7 +165,7 @@ namespace FeatureMinDimLevel1To10V
             }
         }
 
-        private static void AddReversedLinear0_5V(
+        private static void AddReversedLinear5V(
             IPropertiesMinDimLevel1To10V properties,
             Dictionary<byte, string> curves,
             byte index)

@@ -114,7 +114,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
       var result = (MinDimLevel1To10VViewModelData)Data.Clone();
 
-      if (!SetEnabled(data, result))
+      if (!CheckRequiredItems(data, result))
       {
          return null;
       }
@@ -236,7 +236,7 @@ internal class MinDimLevelDataHandler : FeatureDataHandlerBase, IFileDataHandler
       }
    }
 
-   private bool SetEnabled(FeatureData data, MinDimLevel1To10VViewModelData tempModel)
+   private bool CheckRequiredItems(FeatureData data, MinDimLevel1To10VViewModelData tempModel)
    {
       if (!data.ItemData.ContainsKey(FeatureSet.MinDimLevelOneToTenVolt.MinDimLevel))
       {
