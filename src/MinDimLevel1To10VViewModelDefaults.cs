@@ -15,14 +15,14 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                Dictionary<byte, string> dictionary1 = new Dictionary<byte, string>();
-                dictionary1[(byte)ConstantTable.ek(2)] = FeatureMinDimLevel1To10V.Strings.CurvedCurveName;
-                dictionary1[(byte)ConstantTable.ek(0)] = FeatureMinDimLevel1To10V.Strings.Linear8VCurveName;
-                dictionary1[(byte)ConstantTable.ek(4)] = FeatureMinDimLevel1To10V.Strings.Linear9VCurveName;
-                dictionary1[(byte)ConstantTable.ek(5)] = FeatureMinDimLevel1To10V.Strings.LogCurveName;
-                dictionary1[(byte)ConstantTable.ek(3)] = FeatureMinDimLevel1To10V.Strings.ReversedLinear9VCurveName;
-                dictionary1[(byte)ConstantTable.ek(1)] = FeatureMinDimLevel1To10V.Strings.ReversedLinear5VCurveName;
-                return dictionary1;
+                Dictionary<byte, string> curves = new Dictionary<byte, string>();
+                curves[(byte)ConstantTable.ek(2)] = FeatureMinDimLevel1To10V.Strings.CurvedCurveName;
+                curves[(byte)ConstantTable.ek(0)] = FeatureMinDimLevel1To10V.Strings.Linear8VCurveName;
+                curves[(byte)ConstantTable.ek(4)] = FeatureMinDimLevel1To10V.Strings.Linear9VCurveName;
+                curves[(byte)ConstantTable.ek(5)] = FeatureMinDimLevel1To10V.Strings.LogCurveName;
+                curves[(byte)ConstantTable.ek(3)] = FeatureMinDimLevel1To10V.Strings.ReversedLinear9VCurveName;
+                curves[(byte)ConstantTable.ek(1)] = FeatureMinDimLevel1To10V.Strings.ReversedLinear5VCurveName;
+                return curves;
             }
         }
 
@@ -34,13 +34,13 @@ namespace FeatureMinDimLevel1To10V
         {
             get
             {
-                Dictionary<byte, string> dictionary1 = new Dictionary<byte, string>();
-                dictionary1[(byte)ConstantTable.ek(2)] = FeatureMinDimLevel1To10V.Strings.FadeTime0Seconds;
-                dictionary1[(byte)ConstantTable.ek(0)] = FeatureMinDimLevel1To10V.Strings.FadeTime1Second;
-                dictionary1[(byte)ConstantTable.ek(4)] = FeatureMinDimLevel1To10V.Strings.FadeTime2Seconds;
-                dictionary1[(byte)ConstantTable.ek(5)] = FeatureMinDimLevel1To10V.Strings.FadeTime5Seconds;
-                dictionary1[(byte)ConstantTable.ek(3)] = FeatureMinDimLevel1To10V.Strings.FadeTime10Seconds;
-                return dictionary1;
+                Dictionary<byte, string> fadeTimes = new Dictionary<byte, string>();
+                fadeTimes[(byte)ConstantTable.ek(2)] = FeatureMinDimLevel1To10V.Strings.FadeTime0Seconds;
+                fadeTimes[(byte)ConstantTable.ek(0)] = FeatureMinDimLevel1To10V.Strings.FadeTime1Second;
+                fadeTimes[(byte)ConstantTable.ek(4)] = FeatureMinDimLevel1To10V.Strings.FadeTime2Seconds;
+                fadeTimes[(byte)ConstantTable.ek(5)] = FeatureMinDimLevel1To10V.Strings.FadeTime5Seconds;
+                fadeTimes[(byte)ConstantTable.ek(3)] = FeatureMinDimLevel1To10V.Strings.FadeTime10Seconds;
+                return fadeTimes;
             }
         }
     }
