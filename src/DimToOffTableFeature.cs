@@ -9,11 +9,9 @@ internal class DimToOffTableFeature : CurveSelectionFeature
         : base(commManager)
     {
         DataTable dimToOffValues = new DataTable(Utility.FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
-        { 
-            dimToOffValues.Columns.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.EnabledDimToOff, typeof(bool));
-            dimToOffValues.Columns.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(byte));
-            dimToOffValues.Columns.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(byte));
-        }
+        dimToOffValues.Columns.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.EnabledDimToOff, typeof(bool));
+        dimToOffValues.Columns.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(byte));
+        dimToOffValues.Columns.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(byte));
         this.FeatureData.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues, dimToOffValues);
     }
     internal void RequestDimToOffRead(NetworkLayout.NetworkNode node)
@@ -28,7 +26,7 @@ internal class DimToOffTableFeature : CurveSelectionFeature
     }
     protected void ReadDimToOffValues(NetworkLayout.NetworkNode node)
     {
-        this.ReadMemoryBank((ushort)ConstantTable.ek(10), (byte)ConstantTable.ek(12), (byte)ConstantTable.ek(5), new Action<CommunicationMessage>(this.AddDimToOffRow), node);
+        this.ReadMemoryBank((ushort)ConstantTable.ek(10), (byte)ConstantTable.ek(12), (byte)ConstantTable.ek(5), this.AddDimToOffRow, node);
     }
     protected void WriteDimToOffValuesToDevice(byte[] values, NetworkLayout.NetworkNode node)
     {
@@ -38,11 +36,11 @@ internal class DimToOffTableFeature : CurveSelectionFeature
     }
     protected void AddDimToOffRow(CommunicationMessage message)
     {
-        var columns = this.FeatureData[Utility.FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues].Rows;
+        var rows = this.FeatureData[Utility.FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues].Rows;
         object[] row = new object[ConstantTable.ek(5)];
         row[ConstantTable.ek(2)] = message.Data[ConstantTable.ek(2)] == ConstantTable.ek(0);
         row[ConstantTable.ek(0)] = message.Data[ConstantTable.ek(0)];
         row[ConstantTable.ek(4)] = message.Data[ConstantTable.ek(4)];
-        columns.Add(row);
+        rows.Add(row);
     }
 }

@@ -118,9 +118,7 @@ internal class MinDimLevelConversion : FeatureGenerics.Interfaces.IFeatureConver
 
     public void ConvertData(FeatureData data, int targetVersion, List<string> warnings)
     {
-        int currentVersion = data.FeatureVersion;
-
-        while(currentVersion < targetVersion)
+        if (data.FeatureVersion < targetVersion)
         {
             ConvertDataUpwards(data, targetVersion);
             return;
@@ -253,9 +251,9 @@ internal class MinDimLevelConversion : FeatureGenerics.Interfaces.IFeatureConver
         FeatureItemData dimOffData = new FeatureItemData();
         DataTable dimOffDataTable = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.DimToOffValues);
 
-        DataColumn columnEnabled = dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.EnabledDimToOff, typeof(bool));
-        DataColumn columnFadeOnTime = dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(string));
-        DataColumn columnFadeOffTime = dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(string));
+        dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.EnabledDimToOff, typeof(bool));
+        dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOnTime, typeof(string));
+        dimOffDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.FadeOffTime, typeof(string));
 
         dimOffDataTable.Rows.Add(false, FeatureMinDimLevel1To10V.Strings.FadeTime0Seconds, FeatureMinDimLevel1To10V.Strings.FadeTime10Seconds);
 
@@ -270,7 +268,7 @@ internal class MinDimLevelConversion : FeatureGenerics.Interfaces.IFeatureConver
         FeatureItemData enabledData = new FeatureItemData();
         DataTable enabledDataTable = new DataTable(FeatureSet.MinDimLevelOneToTenVolt.Enabled);
 
-        DataColumn columnEnabled = enabledDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.Enabled, typeof(bool));
+        enabledDataTable.Columns.Add(FeatureSet.MinDimLevelOneToTenVolt.Enabled, typeof(bool));
 
         enabledDataTable.Rows.Add(true);
 

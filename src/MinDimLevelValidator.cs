@@ -19,7 +19,7 @@ internal static class MinDimLevelValidator
                 FeatureGenerics.FeatureGenericStrings.Validator_IncorrectModelProvided,
                 ResourceStringLoader.LookupString(8998)));
         MinDimLevelValidator.ValidateCurveSelection(dimLevel1To10VviewModelData);
-        ((FeatureGenerics.ViewModel.Parameter)dimLevel1To10VviewModelData.LightLevel).Validate();
+        dimLevel1To10VviewModelData.LightLevel.Validate();
         MinDimLevelValidator.ValidateFadeTimes(dimLevel1To10VviewModelData);
     }
 
@@ -58,8 +58,8 @@ internal static class MinDimLevelValidator
             || (model.FeatureVersion < ConstantTable.ek(1)
                 && model.CurveSelection.Value >= ConstantTable.ek(3)))
         {
-            ((FeatureGenerics.ViewModel.Parameter)model.CurveSelection).Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
-            ((FeatureGenerics.ViewModel.Parameter)model.CurveSelection).StatusMessage = FeatureMinDimLevel1To10V.Strings.CurveNotOfferedMessage;
+            model.CurveSelection.Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
+            model.CurveSelection.StatusMessage = FeatureMinDimLevel1To10V.Strings.CurveNotOfferedMessage;
         }
     }
 
@@ -73,14 +73,14 @@ internal static class MinDimLevelValidator
             return;
         if (!FeatureMinDimLevel1To10V.MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults.ContainsKey(model.FadeOnTime.Value))
         {
-            ((FeatureGenerics.ViewModel.Parameter)model.FadeOnTime).Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
-            ((FeatureGenerics.ViewModel.Parameter)model.FadeOnTime).StatusMessage = FeatureMinDimLevel1To10V.Strings.FadeTimeNotAvailableMessage;
+            model.FadeOnTime.Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
+            model.FadeOnTime.StatusMessage = FeatureMinDimLevel1To10V.Strings.FadeTimeNotAvailableMessage;
         }
 
         if (!FeatureMinDimLevel1To10V.MinDimLevel1To10VViewModelDefaults.FadeTimeDefaults.ContainsKey(model.FadeOffTime.Value))
         {
-            ((FeatureGenerics.ViewModel.Parameter)model.FadeOffTime).Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
-            ((FeatureGenerics.ViewModel.Parameter)model.FadeOffTime).StatusMessage = FeatureMinDimLevel1To10V.Strings.FadeTimeNotAvailableMessage;
+            model.FadeOffTime.Status = (FeatureGenerics.ViewModel.ParameterStatus)ConstantTable.ek(4);
+            model.FadeOffTime.StatusMessage = FeatureMinDimLevel1To10V.Strings.FadeTimeNotAvailableMessage;
         }
     }
 }

@@ -38,7 +38,7 @@ internal class NewFormatFeature : DimLevelFeatureScript
     }
     protected override void ReadMinDimLevel(NetworkLayout.NetworkNode node)
     {
-        this.ReadMemoryBank((ushort)ConstantTable.ek(10), (byte)ConstantTable.ek(1), (byte)ConstantTable.ek(0), new Action<CommunicationMessage>(this.OnMinDimLevelRead), node);
+        this.ReadMemoryBank((ushort)ConstantTable.ek(10), (byte)ConstantTable.ek(1), (byte)ConstantTable.ek(0), this.OnMinDimLevelRead, node);
     }
     protected override void WriteMinDimLevel(int minDimLevel, NetworkLayout.NetworkNode node)
     {
@@ -54,7 +54,7 @@ internal class NewFormatFeature : DimLevelFeatureScript
             (ushort)ConstantTable.ek(11),
             (byte)ConstantTable.ek(12),
             (byte)ConstantTable.ek(0),
-            new Action<CommunicationMessage>(this.OnEnabledRead),
+            this.OnEnabledRead,
             node
         );
     }

@@ -28,7 +28,7 @@ internal class OneToTenVoltFeature : DimLevelFeatureScript
     }
     protected override void ReadMinDimLevel(NetworkLayout.NetworkNode node)
     {
-        this.ReadMemoryBank((ushort)ConstantTable.ek(7), (byte)ConstantTable.ek(9), (byte)ConstantTable.ek(0), new Action<CommunicationMessage>(this.OnMinDimLevelRead), node);
+        this.ReadMemoryBank((ushort)ConstantTable.ek(7), (byte)ConstantTable.ek(9), (byte)ConstantTable.ek(0), this.OnMinDimLevelRead, node);
     }
     protected override void WriteMinDimLevel(int minDimLevel, NetworkLayout.NetworkNode node)
     {
