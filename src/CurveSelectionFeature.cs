@@ -42,7 +42,7 @@ internal class CurveSelectionFeature : NewFormatFeature
         UnlockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
 
         var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
-        tempMessage[0] = Conversion.ToByte(enabled);
+        tempMessage[0] = Convert.ToByte(enabled);
 
         WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.LightBallastMemoryAddress,
             tempMessage, node);

@@ -1,5 +1,5 @@
-// Stand-in for the host library Utility: the feature description, the user's privileges, a byte
-// conversion and the host's cancellation token.
+// Stand-in for the host library Utility: the feature description, the user's privileges and the
+// host's cancellation token.
 namespace Utility
 {
     public interface IFeatures
@@ -9,14 +9,6 @@ namespace Utility
 
     public class PrivilegesData
     {
-    }
-
-    public static class Conversion
-    {
-        public static byte ToByte(bool value)
-        {
-            return value ? (byte)1 : (byte)0;
-        }
     }
 }
 
