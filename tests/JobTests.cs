@@ -17,7 +17,7 @@ public class JobTests
     private static readonly FeatureSet.MinDimLevelOneToTenVoltFeature Items = FeatureSet.MinDimLevelOneToTenVolt;
 
     [Fact]
-    public void J1_ModelHasDefaultsAndTheDeviceNarrowsIt()
+    public void ModelHasDefaultsAndTheDeviceNarrowsIt()
     {
         var host = new Host();
         MinDimLevel1To10VViewModelData plain = host.Model(5);
@@ -41,7 +41,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_ReadFillsTempModelWithWhatTheDriverHolds()
+    public void ReadFillsTempModelWithWhatTheDriverHolds()
     {
         var host = new Host();
         byte[] bank = host.Bank(ConstantTable.ek(10));
@@ -74,7 +74,7 @@ public class JobTests
     [InlineData(FeatureMinDimLevel1To10V_Write, 3)]
     [InlineData(FeatureMinDimLevel1To10V_ReadPrevious, 1)]
     [InlineData(FeatureMinDimLevel1To10V_ReadPreviousWithDimToOff, 1)]
-    public void J3_WrittenSettingsReadBackTheSame(string scriptId, int version)
+    public void WrittenSettingsReadBackTheSame(string scriptId, int version)
     {
         var host = new Host();
         IDeviceProperties device = version > 1 && scriptId != FeatureMinDimLevel1To10V_Write ? Host.Device() : null;
@@ -111,7 +111,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_SavedFeatureDataHoldsTheModelsTables()
+    public void SavedFeatureDataHoldsTheModelsTables()
     {
         var host = new Host();
         MinDimLevel1To10VViewModelData model = host.Model(5, Host.Device());
@@ -140,7 +140,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_LoadingConvertsDataOfAnotherVersion()
+    public void LoadingConvertsDataOfAnotherVersion()
     {
         var host = new Host();
         MinDimLevel1To10VViewModelData first = host.Model(1);
@@ -163,7 +163,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_ValidationMarksWhatIsWrongAndNamesTheSelection()
+    public void ValidationMarksWhatIsWrongAndNamesTheSelection()
     {
         var host = new Host();
         var device = Host.Device();
@@ -185,7 +185,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_ComparesAndCopiesSettings()
+    public void ComparesAndCopiesSettings()
     {
         var host = new Host();
         var device = Host.Device();
