@@ -32,7 +32,7 @@ internal class CurveSelectionFeature : NewFormatFeature
 
     protected override void ReadEnabled(NetworkNode node)
     {
-        ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.LightBallastMemoryAddress,
+        ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.EnabledMemoryAddress,
             (byte)FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize, OnEnabledRead, node);
     }
 
@@ -44,7 +44,7 @@ internal class CurveSelectionFeature : NewFormatFeature
         var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
         tempMessage[0] = Convert.ToByte(enabled);
 
-        WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.LightBallastMemoryAddress,
+        WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.EnabledMemoryAddress,
             tempMessage, node);
 
         LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);
@@ -53,7 +53,7 @@ internal class CurveSelectionFeature : NewFormatFeature
 
     protected void ReadCurveSelection(NetworkNode node)
     {
-        ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.MinDimLevelOne2TenVoltMemoryAddress,
+        ReadMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.CurveSelectionMemoryAddress,
             (byte)FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize, OnCurveSelectionRead, node);
     }
 
@@ -65,7 +65,7 @@ internal class CurveSelectionFeature : NewFormatFeature
         var tempMessage = new Byte[FeatureSet.MinDimLevelOneToTenVolt.MaxMessageSize];
         tempMessage[0] = curveSelection;
 
-        WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.MinDimLevelOne2TenVoltMemoryAddress,
+        WriteMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, (byte)FeatureSet.MinDimLevelOneToTenVolt.CurveSelectionMemoryAddress,
             tempMessage, node);
 
         LockMemoryBank((ushort)FeatureSet.MinDimLevelOneToTenVolt.MemoryBank, node);

@@ -47,8 +47,8 @@ public class JobTests
         byte[] bank = host.Bank(ConstantTable.ek(10));
         bank[ConstantTable.ek(1)] = 42;
         new byte[] { 1, 2, 3 }.CopyTo(bank, ConstantTable.ek(12));
-        bank[Items.LightBallastMemoryAddress] = 1;
-        bank[Items.MinDimLevelOne2TenVoltMemoryAddress] = 3;
+        bank[Items.EnabledMemoryAddress] = 1;
+        bank[Items.CurveSelectionMemoryAddress] = 3;
         MinDimLevel1To10VViewModelData read = host.Read(host.Model(5, Host.Device()), FeatureMinDimLevel1To10V_ReadNewWithDimToOff);
         Assert.Equal((42, (byte)3, true, true), (read.LightLevel.Value, read.CurveSelection.Value, read.EnabledDimToOff.Value, read.FeatureEnabled));
         Assert.Equal(new byte[] { 2, 3 }, new[] { read.FadeOnTime.Value, read.FadeOffTime.Value });

@@ -36,9 +36,9 @@ namespace Utility
 
             public int MemoryBank => ConstantTable.ek(10);
 
-            public int LightBallastMemoryAddress => 11;
+            public int EnabledMemoryAddress => 11;
 
-            public int MinDimLevelOne2TenVoltMemoryAddress => 12;
+            public int CurveSelectionMemoryAddress => 12;
 
             public int MaxMessageSize => 1;
         }
